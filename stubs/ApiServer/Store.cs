@@ -1,0 +1,102 @@
+// Stand-in for the company's web service, which can't be had here: everything it serves is held
+// in memory by this store, filled from seed.json at start.
+using System.Reflection;
+using System.Text.Json;
+using HelperLibrary.Models;
+
+/// <summary>
+/// One generic table per record type, keyed by the record's int Id, plus the user accounts,
+/// their passwords and the issued tokens.
+/// </summary>
+public class Store
+{
+    private readonly Dictionary<Type, object> _tables = new();
+    private readonly Dictionary<Type, int> _lastIds = new();
+
+    public List<UserModel> Users { get; } = new();
+    public Dictionary<string, string> Passwords { get; } = new();
+    public Dictionary<string, string> Tokens { get; } = new();
+    public Seed Seed { get; }
+
+    public Store(Seed seed)
+    {
+        Seed = seed;
+        var admin = AddUser(seed.Admin.FirstName, seed.Admin.LastName, seed.Admin.EmailAddress, seed.Admin.Password);
+        admin.Roles = seed.Roles.Where(r => seed.Admin.Roles.Contains(r.Value)).ToDictionary(r => r.Key, r => r.Value);
+    }
+
+    public static Seed LoadSeed() =>
+        JsonSerializer.Deserialize<Seed>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")),
+            new JsonSerializerOptions(JsonSerializerOptions.Web) { ReadCommentHandling = JsonCommentHandling.Skip });
+
+    public List<T> All<T>()
+    {
+        if (!_tables.TryGetValue(typeof(T), out var table))
+        {
+            _tables[typeof(T)] = table = new List<T>();
+        }
+        return (List<T>)table;
+    }
+
+    /// <summary>
+    /// The next id of that record type, counted apart from every other type.
+    /// </summary>
+    public int NextId<T>() => _lastIds[typeof(T)] = _lastIds.GetValueOrDefault(typeof(T)) + 1;
+
+    public T Add<T>(T item)
+    {
+        IdProperty(typeof(T)).SetValue(item, NextId<T>());
+        All<T>().Add(item);
+        return item;
+    }
+
+    public T Find<T>(int id) => All<T>().FirstOrDefault(x => IdOf(x) == id);
+
+    public bool Replace<T>(T item)
+    {
+        var table = All<T>();
+        var index = table.FindIndex(x => IdOf(x) == IdOf(item));
+        if (index < 0)
+        {
+            return false;
+        }
+        table[index] = item;
+        return true;
+    }
+
+    public bool Remove<T>(int id) => All<T>().RemoveAll(x => IdOf(x) == id) > 0;
+
+    public static bool IsArchived(object item) => item.GetType().GetProperty("Archived")?.GetValue(item) is true;
+
+    public UserModel AddUser(string firstName, string lastName, string email, string password)
+    {
+        var user = new UserModel { Id = Guid.NewGuid().ToString(), FirstName = firstName, LastName = lastName, EmailAddress = email, CreatedDate = DateTime.Now, Enabled = true };
+        Users.Add(user);
+        Passwords[user.Id] = password;
+        return user;
+    }
+
+    public UserModel FindUser(string id) => Users.FirstOrDefault(u => u.Id == id);
+
+    private static int IdOf(object item) => (int)IdProperty(item.GetType()).GetValue(item);
+
+    private static PropertyInfo IdProperty(Type type) => type.GetProperty("Id");
+}
+
+/// <summary>
+/// What seed.json holds: what the library never creates itself.
+/// </summary>
+public class Seed
+{
+    public SeedAccount Admin { get; set; }
+    public Dictionary<string, string> Roles { get; set; }
+}
+
+public class SeedAccount
+{
+    public string FirstName { get; set; }
+    public string LastName { get; set; }
+    public string EmailAddress { get; set; }
+    public string Password { get; set; }
+    public List<string> Roles { get; set; }
+}
