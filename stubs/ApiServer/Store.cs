@@ -23,6 +23,8 @@ public class Store
         Seed = seed;
         var admin = AddUser(seed.Admin.FirstName, seed.Admin.LastName, seed.Admin.EmailAddress, seed.Admin.Password);
         admin.Roles = seed.Roles.Where(r => seed.Admin.Roles.Contains(r.Value)).ToDictionary(r => r.Key, r => r.Value);
+        seed.WorkItems.ForEach(item => Add(item));
+        seed.Campsites.ForEach(campsite => Add(campsite));
     }
 
     public static Seed LoadSeed() =>
@@ -90,6 +92,9 @@ public class Seed
 {
     public SeedAccount Admin { get; set; }
     public Dictionary<string, string> Roles { get; set; }
+    public List<BillingUnit> BillingUnits { get; set; }
+    public List<WorkItemModel> WorkItems { get; set; }
+    public List<CampsiteModel> Campsites { get; set; }
 }
 
 public class SeedAccount

@@ -39,7 +39,11 @@ public static partial class StubServer
 
         MapAccount(app, store);
         MapRouteTable(app, store);
+        MapUsers(app, store);
+        MapCrewLists(app, store);
         MapClients(app, store);
+        MapWorksites(app, store);
+        MapWork(app, store);
         return app;
     }
 
@@ -49,6 +53,21 @@ public static partial class StubServer
     private static void MapRouteTable(WebApplication app, Store store)
     {
         Crud<ClientModel>(app, store, "/api/Client", null, null, "/api/Client/GetById", "/api/Client/GetActiveClients");
+        Crud<CertificateModel>(app, store, "/api/certificate", "/api/Certificate/Create", "/api/Certificate/Edit", "/api/Certificate/GetById");
+        Crud<CertificateTypeModel>(app, store, "/api/certificatetype", "/api/CertificateType/Create", "/api/CertificateType/Edit", "/api/CertificateType/GetById");
+        Crud<MethodModel>(app, store, "/api/method", "/api/Method/Create", "/api/Method/Edit", "/api/Method/GetById");
+        Crud<PestModel>(app, store, "/api/pest", "/api/Pest/Create", "/api/Pest/Edit", "/api/Pest/GetById");
+        Crud<PurposeModel>(app, store, "/api/purpose", "/api/Purpose/Create", "/api/Purpose/Edit", "/api/Purpose/GetById");
+        Crud<ItemModel>(app, store, "/api/Item", "/api/Item/Create", "/api/Item/Edit", "/api/Item/GetById", "/api/Item/GetActive");
+        Crud<ItemTypeModel>(app, store, "/api/ItemType", "/api/ItemType/Create", "/api/ItemType/Edit", "/api/ItemType/GetById", "/api/ItemType/GetActive");
+        Crud<HerbicideModel>(app, store, "/api/Herbicide", "/api/Herbicide/Create", "/api/Herbicide/Edit", "/api/Herbicide/GetById", "/api/Herbicide/GetActive");
+        Crud<ProductModel>(app, store, "/api/Herbicide/GetAllProducts", "/api/Herbicide/CreateProduct", "/api/Herbicide/EditProduct", "/api/Herbicide/GetProductById");
+        Crud<BlockModel>(app, store, "/api/block", "/api/block/create", null, null);
+        Crud<BlockTypeModel>(app, store, "/api/BlockType", "/api/BlockType/Create", "/api/BlockType/Edit", null, "/api/BlockType/GetActiveBlockTypes");
+        Crud<WorkTaskModel>(app, store, "/api/WorkTasks", "/api/WorkTasks/Create", "/api/WorkTasks/Edit", "/api/WorkTasks/GetById", "/api/WorkTasks/GetActive");
+        Crud<WorkItemModel>(app, store, "/api/WorkItem", "/api/WorkItem/Create", "/api/WorkItem/Edit", null, "/api/WorkItem/GetActive");
+        Crud<VehicleModel>(app, store, "/api/Vehicle", "/api/Vehicle/Create", "/api/Vehicle/Edit", "/api/Vehicle/GetById");
+        Crud<VehicleUseModel>(app, store, "/api/VehicleUse", null, "/api/VehicleUse/Edit", "/api/VehicleUse/GetById");
     }
 
     private static void Crud<T>(WebApplication app, Store store, string list, string create, string edit, string byId, string active = null)
@@ -88,15 +107,6 @@ public static partial class StubServer
         });
     }
 
-    private static void MapClients(WebApplication app, Store store)
-    {
-        app.MapPost("/api/Client/Create", (ClientBody body) => store.Add(new ClientModel { ClientName = body.Name }) != null);
-        app.MapPost("/api/Client/Edit", (ClientBody body) => store.Replace(new ClientModel
-        {
-            Id = body.Id, ClientName = body.Name, DefaultWorkTasks = body.DefaultWorkTasks, Archived = body.Archived
-        }));
-    }
-
     /// <summary>
     /// The record as JSON, or JSON null for a record that isn't stored.
     /// </summary>
@@ -107,5 +117,5 @@ public static partial class StubServer
     /// </summary>
     public record IdBody(int Id);
 
-    public record ClientBody(int Id, string Name, List<ClientWorkTaskModel> DefaultWorkTasks, bool Archived);
+    public record TextIdBody(string Id);
 }

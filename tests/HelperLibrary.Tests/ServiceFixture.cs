@@ -44,6 +44,17 @@ public class ServiceFixture : IAsyncLifetime
         return new APIHelper(config, user);
     }
 
+    /// <summary>
+    /// Registers a user with a unique email address and returns it as the service lists it.
+    /// </summary>
+    public async Task<UserModel> NewUser(string firstName, string password = "Secret1!")
+    {
+        var users = new UserEndpoint(Api);
+        var email = $"{firstName}.{Guid.NewGuid():N}@example.com";
+        await users.CreateUser(new CreateUserModel { FirstName = firstName, LastName = "Tester", EmailAddress = email, Password = password });
+        return (await users.GetAllUsers()).Single(u => u.EmailAddress == email);
+    }
+
     public async Task DisposeAsync() => await _server.DisposeAsync();
 }
 
