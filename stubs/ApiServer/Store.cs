@@ -25,6 +25,13 @@ public class Store
         admin.Roles = seed.Roles.Where(r => seed.Admin.Roles.Contains(r.Value)).ToDictionary(r => r.Key, r => r.Value);
         seed.WorkItems.ForEach(item => Add(item));
         seed.Campsites.ForEach(campsite => Add(campsite));
+
+        // Two-week pay periods, the last of them holding today.
+        var start = DateTime.Today.AddDays(-((DateTime.Today - new DateTime(2024, 1, 1)).Days % 14) - 14 * 12);
+        for (var i = 0; i < 13; i++)
+        {
+            Add(new PayPeriodModel { StartDate = start.AddDays(14 * i), EndDate = start.AddDays(14 * i + 13) });
+        }
     }
 
     public static Seed LoadSeed() =>

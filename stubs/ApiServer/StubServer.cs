@@ -44,6 +44,10 @@ public static partial class StubServer
         MapClients(app, store);
         MapWorksites(app, store);
         MapWork(app, store);
+        MapTimesheets(app, store);
+        MapReports(app, store);
+        MapOpsRecords(app, store);
+        MapSignouts(app, store);
         return app;
     }
 
@@ -67,6 +71,8 @@ public static partial class StubServer
         Crud<WorkTaskModel>(app, store, "/api/WorkTasks", "/api/WorkTasks/Create", "/api/WorkTasks/Edit", "/api/WorkTasks/GetById", "/api/WorkTasks/GetActive");
         Crud<WorkItemModel>(app, store, "/api/WorkItem", "/api/WorkItem/Create", "/api/WorkItem/Edit", null, "/api/WorkItem/GetActive");
         Crud<VehicleModel>(app, store, "/api/Vehicle", "/api/Vehicle/Create", "/api/Vehicle/Edit", "/api/Vehicle/GetById");
+        Crud<OpsRecordModel>(app, store, "/api/OpsRecord", null, null, "/api/OpsRecord/GetById");
+        Crud<HerbicideSignoutModel>(app, store, "/api/OpsRecord/GetAllSignouts", "/api/OpsRecord/CreateSignout", "/api/OpsRecord/EditSignout", "/api/OpsRecord/GetSignoutById");
         Crud<VehicleUseModel>(app, store, "/api/VehicleUse", null, "/api/VehicleUse/Edit", "/api/VehicleUse/GetById");
     }
 
