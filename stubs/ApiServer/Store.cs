@@ -16,6 +16,7 @@ public class Store
     public List<UserModel> Users { get; } = new();
     public Dictionary<string, string> Passwords { get; } = new();
     public Dictionary<string, string> Tokens { get; } = new();
+    public Dictionary<int, Dictionary<string, string>> ApplicationFiles { get; } = new();
     public Seed Seed { get; }
 
     public Store(Seed seed)
@@ -25,6 +26,7 @@ public class Store
         admin.Roles = seed.Roles.Where(r => seed.Admin.Roles.Contains(r.Value)).ToDictionary(r => r.Key, r => r.Value);
         seed.WorkItems.ForEach(item => Add(item));
         seed.Campsites.ForEach(campsite => Add(campsite));
+        seed.JobApplications.ForEach(application => ApplicationFiles[Add(application.Application).Id] = application.Files);
 
         // Two-week pay periods, the last of them holding today.
         var start = DateTime.Today.AddDays(-((DateTime.Today - new DateTime(2024, 1, 1)).Days % 14) - 14 * 12);
@@ -102,6 +104,21 @@ public class Seed
     public List<BillingUnit> BillingUnits { get; set; }
     public List<WorkItemModel> WorkItems { get; set; }
     public List<CampsiteModel> Campsites { get; set; }
+    public List<CheckListItemModel> CheckListItems { get; set; }
+    /// <summary>
+    /// The bookings of each booking-service category.
+    /// </summary>
+    public Dictionary<int, List<BookingItem>> Bookings { get; set; }
+    public List<SeedApplication> JobApplications { get; set; }
+}
+
+/// <summary>
+/// A job application with the text of each of its files, by file type.
+/// </summary>
+public class SeedApplication
+{
+    public CampSiteJobApplication Application { get; set; }
+    public Dictionary<string, string> Files { get; set; }
 }
 
 public class SeedAccount

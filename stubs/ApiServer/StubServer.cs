@@ -9,7 +9,12 @@ public static partial class StubServer
     /// </summary>
     public static WebApplication Build(string[] args)
     {
-        var app = WebApplication.CreateBuilder(args).Build();
+        var builder = WebApplication.CreateBuilder(args);
+        if (builder.Configuration["urls"] == null)
+        {
+            builder.WebHost.UseUrls("http://127.0.0.1:5080");
+        }
+        var app = builder.Build();
         var store = new Store(Store.LoadSeed());
         var gate = new SemaphoreSlim(1);
 
@@ -48,6 +53,9 @@ public static partial class StubServer
         MapReports(app, store);
         MapOpsRecords(app, store);
         MapSignouts(app, store);
+        MapForms(app, store);
+        MapCheckLists(app, store);
+        MapCampsites(app, store);
         return app;
     }
 
@@ -73,6 +81,8 @@ public static partial class StubServer
         Crud<VehicleModel>(app, store, "/api/Vehicle", "/api/Vehicle/Create", "/api/Vehicle/Edit", "/api/Vehicle/GetById");
         Crud<OpsRecordModel>(app, store, "/api/OpsRecord", null, null, "/api/OpsRecord/GetById");
         Crud<HerbicideSignoutModel>(app, store, "/api/OpsRecord/GetAllSignouts", "/api/OpsRecord/CreateSignout", "/api/OpsRecord/EditSignout", "/api/OpsRecord/GetSignoutById");
+        Crud<VehicleCheckListModel>(app, store, null, null, null, "/api/GetVehicleCheckListById");
+        Crud<CampSiteJobApplication>(app, store, "/api/JobApplicatons/GetCampSiteJobApplications", null, null, "/api/JobApplicatons/GetById");
         Crud<VehicleUseModel>(app, store, "/api/VehicleUse", null, "/api/VehicleUse/Edit", "/api/VehicleUse/GetById");
     }
 
