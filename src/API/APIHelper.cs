@@ -22,7 +22,6 @@ namespace HelperLibrary.API
             _loggedInUser = loggedInUser;
 
             ApiClient = new HttpClient { BaseAddress = new Uri(config["apiLocation"]) };
-            ApiClient.DefaultRequestHeaders.Accept.Clear();
             ApiClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
             CheckfrontApiClient = new HttpClient { BaseAddress = new Uri(config["checkfrontApiLocation"]) };

@@ -38,15 +38,13 @@ public static partial class StubServer
     /// </summary>
     private static VehicleCheckListModel Numbered(Store store, VehicleCheckListModel checklist)
     {
-        foreach (var item in checklist.ChecklistItems ?? new())
+        var items = checklist.ChecklistItems ?? new();
+        store.Number(items);
+        store.Number(CorrectiveActions(checklist));
+        foreach (var item in items.Where(i => i.CorrectiveAction != null))
         {
-            item.Id = item.Id == 0 ? store.NextId<CompletedCheckListItemModel>() : item.Id;
-            if (item.CorrectiveAction != null)
-            {
-                item.CorrectiveAction.Id = item.CorrectiveAction.Id == 0 ? store.NextId<ChecklistCorrectiveAction>() : item.CorrectiveAction.Id;
-                item.CorrectiveAction.CheckListId = checklist.Id;
-                item.CorrectiveAction.CompletedChecklistItemId = item.Id;
-            }
+            item.CorrectiveAction.CheckListId = checklist.Id;
+            item.CorrectiveAction.CompletedChecklistItemId = item.Id;
         }
         return checklist;
     }

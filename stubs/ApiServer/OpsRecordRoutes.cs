@@ -34,10 +34,7 @@ public static partial class StubServer
     /// </summary>
     private static OpsRecordModel Named(Store store, OpsRecordModel record)
     {
-        foreach (var pest in record.SelectedPests.Where(p => p.Id == 0))
-        {
-            pest.Id = store.NextId<OpsPestModel>();
-        }
+        store.Number(record.SelectedPests);
         record.SelectedPests.ForEach(p => p.OpsRecordId = record.Id);
         var user = store.FindUser(record.UserId);
         record.UserName = user == null ? null : FullName(user);

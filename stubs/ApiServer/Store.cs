@@ -61,6 +61,17 @@ public class Store
         return item;
     }
 
+    /// <summary>
+    /// Gives the items that have no id yet (Id 0) the next ids of their type.
+    /// </summary>
+    public void Number<T>(IEnumerable<T> items)
+    {
+        foreach (var item in items.Where(x => IdOf(x) == 0))
+        {
+            IdProperty(typeof(T)).SetValue(item, NextId<T>());
+        }
+    }
+
     public T Find<T>(int id) => All<T>().FirstOrDefault(x => IdOf(x) == id);
 
     public bool Replace<T>(T item)
@@ -88,6 +99,9 @@ public class Store
     }
 
     public UserModel FindUser(string id) => Users.FirstOrDefault(u => u.Id == id);
+
+    public UserModel FindUserByEmail(string email) =>
+        Users.FirstOrDefault(u => string.Equals(u.EmailAddress, email, StringComparison.OrdinalIgnoreCase));
 
     private static int IdOf(object item) => (int)IdProperty(item.GetType()).GetValue(item);
 

@@ -100,7 +100,7 @@ public static partial class StubServer
         app.MapPost("/token", (HttpRequest request) =>
         {
             var form = request.Form;
-            var user = store.Users.FirstOrDefault(u => string.Equals(u.EmailAddress, form["username"], StringComparison.OrdinalIgnoreCase));
+            var user = store.FindUserByEmail(form["username"]);
             if (form["grant_type"] != "password" || user == null || store.Passwords[user.Id] != form["password"])
             {
                 return Results.BadRequest();
@@ -114,7 +114,7 @@ public static partial class StubServer
 
         app.MapPost("/api/User/Register", (CreateUserModel model) =>
         {
-            if (store.Users.Any(u => string.Equals(u.EmailAddress, model.EmailAddress, StringComparison.OrdinalIgnoreCase)))
+            if (store.FindUserByEmail(model.EmailAddress) != null)
             {
                 return Results.BadRequest();
             }

@@ -24,9 +24,9 @@ public static partial class StubServer
                 stored.Status = new TimesheetStatusModel { Id = 1, Status = "Open" };
                 stored.TimesheetDetails = new();
             }
+            store.Number(newDetails);
             foreach (var detail in newDetails)
             {
-                detail.Id = store.NextId<TimesheetDetailModel>();
                 detail.TimesheetId = stored.Id;
                 stored.TimesheetDetails.Add(detail);
             }
@@ -76,7 +76,11 @@ public static partial class StubServer
 
         app.MapPost("/api/Timesheet/GetRemovedUsers", (RemovedUsersBody body) => store.All<TimesheetModel>()
             .Where(t => body.TimesheetIds.Contains(t.Id))
-            .SelectMany(t => t.TimesheetDetails.Select(d => d.CrewMember?.Id).Where(id => id != null && !CrewOf(store, t.CrewLeadId).Contains(id)))
+            .SelectMany(t =>
+            {
+                var crew = CrewOf(store, t.CrewLeadId);
+                return t.TimesheetDetails.Select(d => d.CrewMember?.Id).Where(id => id != null && !crew.Contains(id));
+            })
             .Distinct()
             .Select(store.FindUser)
             .Where(u => u != null));

@@ -33,7 +33,7 @@ public static partial class StubServer
 
         app.MapPost("/api/User/ResetPassword", (ResetPasswordModel model) =>
         {
-            var user = store.Users.FirstOrDefault(u => string.Equals(u.EmailAddress, model.EmailAddress, StringComparison.OrdinalIgnoreCase));
+            var user = store.FindUserByEmail(model.EmailAddress);
             if (user == null)
             {
                 return Results.NotFound();
@@ -76,7 +76,7 @@ public static partial class StubServer
     {
         app.MapPost("/api/CrewList/AddCrew", (CrewListModel crew) =>
         {
-            NumberMembers(store, crew);
+            store.Number(crew.CrewMembers);
             var stored = store.All<CrewListModel>().FirstOrDefault(c => c.CrewLeadId == crew.CrewLeadId);
             if (stored == null)
             {
@@ -94,7 +94,7 @@ public static partial class StubServer
             {
                 return false;
             }
-            NumberMembers(store, crew);
+            store.Number(crew.CrewMembers);
             store.Add(crew);
             lead.IsLead = true;
             return true;
@@ -115,14 +115,6 @@ public static partial class StubServer
 
         app.MapGet("/api/CrewList/GetAllUsers", () => store.Users);
         app.MapGet("/api/CrewList/GetActiveUsers", () => store.Users.Where(u => !u.Archived));
-    }
-
-    private static void NumberMembers(Store store, CrewListModel crew)
-    {
-        foreach (var member in crew.CrewMembers.Where(m => m.Id == 0))
-        {
-            member.Id = store.NextId<CrewMemberModel>();
-        }
     }
 
     private static IEnumerable<CrewMemberModel> CrewMembers(Store store) => store.All<CrewListModel>().SelectMany(c => c.CrewMembers);
