@@ -77,7 +77,7 @@ public static partial class StubServer
         Crud<BlockModel>(app, store, "/api/block", "/api/block/create", null, null);
         Crud<BlockTypeModel>(app, store, "/api/BlockType", "/api/BlockType/Create", "/api/BlockType/Edit", null, "/api/BlockType/GetActiveBlockTypes");
         Crud<WorkTaskModel>(app, store, "/api/WorkTasks", "/api/WorkTasks/Create", "/api/WorkTasks/Edit", "/api/WorkTasks/GetById", "/api/WorkTasks/GetActive");
-        Crud<WorkItemModel>(app, store, "/api/WorkItem", "/api/WorkItem/Create", "/api/WorkItem/Edit", null, "/api/WorkItem/GetActive");
+        Crud<WorkItemModel>(app, store, "/api/WorkItem", "/api/WorkItem/Create", null, null, "/api/WorkItem/GetActive");
         Crud<VehicleModel>(app, store, "/api/Vehicle", "/api/Vehicle/Create", "/api/Vehicle/Edit", "/api/Vehicle/GetById");
         Crud<OpsRecordModel>(app, store, "/api/OpsRecord", null, null, "/api/OpsRecord/GetById");
         Crud<HerbicideSignoutModel>(app, store, "/api/OpsRecord/GetAllSignouts", "/api/OpsRecord/CreateSignout", "/api/OpsRecord/EditSignout", "/api/OpsRecord/GetSignoutById");

@@ -43,8 +43,12 @@ public static partial class StubServer
             {
                 return Found<TimesheetDetailModel>(null);
             }
+            // Updated and Invoiced change only through UpdateTimesheetDetailStatus.
+            var index = sheet.TimesheetDetails.FindIndex(d => d.Id == detail.Id);
             detail.TimesheetId = sheet.Id;
-            sheet.TimesheetDetails[sheet.TimesheetDetails.FindIndex(d => d.Id == detail.Id)] = detail;
+            detail.Updated = sheet.TimesheetDetails[index].Updated;
+            detail.Invoiced = sheet.TimesheetDetails[index].Invoiced;
+            sheet.TimesheetDetails[index] = detail;
             return Found(detail);
         });
 

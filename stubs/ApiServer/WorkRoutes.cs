@@ -18,8 +18,9 @@ public static partial class StubServer
             var assigned = DefaultTasks(store, body.Id).Select(t => t.WorkTask?.Id).ToHashSet();
             return store.All<WorkTaskModel>().Where(t => !assigned.Contains(t.Id));
         });
-        app.MapPost("/api/Client/GetDefaultWorkItems", (IdBody body) => DefaultTasks(store, body.Id)
-            .SelectMany(t => store.Find<WorkTaskModel>(t.WorkTask?.Id ?? 0)?.DefaultWorkItems ?? new()));
+        // Shared with the work task endpoint: the id is a work task's.
+        app.MapPost("/api/Client/GetDefaultWorkItems", (IdBody body) =>
+            store.Find<WorkTaskModel>(body.Id)?.DefaultWorkItems ?? new());
     }
 
     private static List<ClientWorkTaskModel> DefaultTasks(Store store, int clientId) =>
@@ -65,7 +66,7 @@ public static partial class StubServer
         });
         app.MapPost("/api/BlockType/GetAssignedBlocks", (IdBody body) => BlocksOfType(store, body.Id));
         app.MapPost("/api/BlockType/GetActiveAssignedBlocks", (IdBody body) =>
-            BlocksOfType(store, body.Id).Where(b => !b.Archived && !b.Complete));
+            BlocksOfType(store, body.Id).Where(b => !b.Archived));
     }
 
     private static IEnumerable<BlockModel> BlocksOfType(Store store, int blockTypeId) =>
@@ -80,6 +81,17 @@ public static partial class StubServer
         });
         app.MapGet("/api/WorkTasks/GetBillingUnits", () => store.Seed.BillingUnits);
 
+        // IsRental isn't sent by EditWorkItem, so the stored one is kept.
+        app.MapPost("/api/WorkItem/Edit", (WorkItemModel workItem) =>
+        {
+            var stored = store.Find<WorkItemModel>(workItem.Id);
+            if (stored == null)
+            {
+                return false;
+            }
+            workItem.IsRental = stored.IsRental;
+            return store.Replace(workItem);
+        });
         app.MapGet("/api/WorkItem/GetRental", () => store.All<WorkItemModel>().Where(i => i.IsRental));
         app.MapPost("/api/WorkItem/GetById", (IdBody body) =>
         {

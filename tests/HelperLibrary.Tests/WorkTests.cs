@@ -71,7 +71,7 @@ public class WorkTests(ServiceFixture service)
         var unassigned = await clients.GetUnassignedWorkTasks(client.Id);
         Assert.DoesNotContain(unassigned, t => t.Id == staking.Id);
         Assert.Contains(unassigned, t => t.Id == surveying.Id);
-        Assert.Equal(workItem.Id, Assert.Single(await clients.GetDefaultWorkItems(client.Id)).WorkItem.Id);
+        Assert.Equal(workItem.Id, Assert.Single(await clients.GetDefaultWorkItems(staking.Id)).WorkItem.Id);
     }
 
     private async Task<WorkItemModel> NewWorkItem(string project)

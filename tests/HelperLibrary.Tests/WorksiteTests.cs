@@ -38,7 +38,7 @@ public class WorksiteTests(ServiceFixture service)
 
         Assert.Equal(3, (await types.GetBlockTypeById(type.Id)).AssignedBlocks.Count);
         Assert.Equal(3, (await types.GetAssignedBlocks(type.Id)).Count);
-        Assert.Equal("Road open", Assert.Single(await types.GetActiveAssignedBlocks(type.Id)).BlockName);
+        Assert.Equal(new[] { "Road open", "Road done" }, (await types.GetActiveAssignedBlocks(type.Id)).Select(b => b.BlockName));
         Assert.Contains(await types.GetActiveBlockTypes(), t => t.Id == type.Id);
 
         type.Archived = true;
