@@ -74,7 +74,11 @@ public class Store
 
     public T Find<T>(int id) => All<T>().FirstOrDefault(x => IdOf(x) == id);
 
-    public bool Replace<T>(T item)
+    /// <summary>
+    /// Puts the item in place of the stored record with its id, after handing that record to
+    /// keepFromStored, if given, to copy onto the item what the edit doesn't send.
+    /// </summary>
+    public bool Replace<T>(T item, Action<T> keepFromStored = null)
     {
         var table = All<T>();
         var index = table.FindIndex(x => IdOf(x) == IdOf(item));
@@ -82,6 +86,7 @@ public class Store
         {
             return false;
         }
+        keepFromStored?.Invoke(table[index]);
         table[index] = item;
         return true;
     }

@@ -122,13 +122,14 @@ public static partial class StubServer
             .Select(g =>
             {
                 var details = g.Select(x => x.Detail).ToList();
+                var items = details.SelectMany(d => d.TimesheetItems ?? new()).ToList();
                 return new DetailedPayrollReportModel
                 {
                     UserId = g.Key.Item1, FirstName = details[0].CrewMember.FirstName, LastName = details[0].CrewMember.LastName,
                     TaskId = g.Key.Item2, TaskName = details[0].WorkTask?.TaskName,
                     TotalHours = details.Sum(d => d.Hours), Ha = details.Sum(d => d.DailyHa), HaPrice = details.Max(d => d.HaPrice),
-                    Items = details.SelectMany(d => d.TimesheetItems ?? new()).ToList(),
-                    ItemCount = details.SelectMany(d => d.TimesheetItems ?? new()).Sum(i => i.ItemCount),
+                    Items = items,
+                    ItemCount = items.Sum(i => i.ItemCount),
                     RentalReimbursements = details.SelectMany(d => d.RentalList ?? new())
                         .Select(r => new KeyValuePair<string, RentalReimbursementModel>(r.Category, r)).ToList(),
                     TotalRental = details.Sum(Rental),

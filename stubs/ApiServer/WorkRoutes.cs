@@ -31,17 +31,11 @@ public static partial class StubServer
         app.MapGet("/api/Block/GetBlockById/{id:int}", (int id) => Found(store.Find<BlockModel>(id)));
 
         // Map and Invoiced change only through UpdateBlockStatus.
-        app.MapPost("/api/Block/Edit", (BlockModel block) =>
+        app.MapPost("/api/Block/Edit", (BlockModel block) => store.Replace(block, stored =>
         {
-            var stored = store.Find<BlockModel>(block.Id);
-            if (stored == null)
-            {
-                return false;
-            }
             block.Map = stored.Map;
             block.Invoiced = stored.Invoiced;
-            return store.Replace(block);
-        });
+        }));
 
         app.MapPost("/api/Block/UpdateBlockStatus", (BlockStatusBody body) =>
         {
@@ -82,16 +76,7 @@ public static partial class StubServer
         app.MapGet("/api/WorkTasks/GetBillingUnits", () => store.Seed.BillingUnits);
 
         // IsRental isn't sent by EditWorkItem, so the stored one is kept.
-        app.MapPost("/api/WorkItem/Edit", (WorkItemModel workItem) =>
-        {
-            var stored = store.Find<WorkItemModel>(workItem.Id);
-            if (stored == null)
-            {
-                return false;
-            }
-            workItem.IsRental = stored.IsRental;
-            return store.Replace(workItem);
-        });
+        app.MapPost("/api/WorkItem/Edit", (WorkItemModel workItem) => store.Replace(workItem, stored => workItem.IsRental = stored.IsRental));
         app.MapGet("/api/WorkItem/GetRental", () => store.All<WorkItemModel>().Where(i => i.IsRental));
         app.MapPost("/api/WorkItem/GetById", (IdBody body) =>
         {
