@@ -29,7 +29,7 @@ public class OpsRecordModel
     public int ProductId { get; set; }
     [Column(TypeName = "decimal(18,4)")]
     [Required]
-    [RegularExpression("^(0*[1-9][0-9]*)?(0*[.,][0-9]*)?$", ErrorMessage = "Product Litres must be greater than 0")]
+    [RegularExpression("^(?=.*[1-9])(0*[1-9][0-9]*)?(0*[.,][0-9]*)?$", ErrorMessage = "Product Litres must be greater than 0")]
     public decimal ProductLitres { get; set; }
     /// <summary>
     /// Adjuvant fields have no validation rules, so they may stay 0.
@@ -42,7 +42,7 @@ public class OpsRecordModel
     /// </summary>
     [Column(TypeName = "decimal(18,4)")]
     [Required]
-    [RegularExpression("^(0*[1-9][0-9]*)?(0*[.,][0-9]*)?$", ErrorMessage = "Area treated must be greater than 0")]
+    [RegularExpression("^(?=.*[1-9])(0*[1-9][0-9]*)?(0*[.,][0-9]*)?$", ErrorMessage = "Area treated must be greater than 0")]
     public decimal AreaTreated { get; set; }
     [Column(TypeName = "decimal(18,4)")]
     public decimal Rate { get; set; }
@@ -60,11 +60,11 @@ public class OpsRecordModel
     public Directions WindDirAm { get; set; }
     [Column(TypeName = "decimal(18,2)")]
     [Required]
-    [RegularExpression("^(0*[1-9][0-9]*)?(0*[.,][0-9]*)?", ErrorMessage = "Temperature must be above 0")]
+    [RegularExpression("^(?=.*[1-9])(0*[1-9][0-9]*)?(0*[.,][0-9]*)?", ErrorMessage = "Temperature must be above 0")]
     public decimal TempAm { get; set; }
     [Column(TypeName = "decimal(18,2)")]
     [Required]
-    [RegularExpression("^(0*[1-9][0-9]*)?(0*[.,][0-9]*)?$", ErrorMessage = "Humidity must be above 0")]
+    [RegularExpression("^(?=.*[1-9])(0*[1-9][0-9]*)?(0*[.,][0-9]*)?$", ErrorMessage = "Humidity must be above 0")]
     public decimal HumAm { get; set; }
     /// <summary>
     /// PM readings have no validation rules and may stay at their defaults.

@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace HelperLibrary.Tests;
 
 /// <summary>
@@ -55,6 +57,25 @@ public class OpsRecordTests(ServiceFixture service)
 
         Assert.True(await Ops.DeleteOpsRecord(created));
         Assert.Null(await Ops.GetOpsRecordById(created.Id));
+    }
+
+    [Fact]
+    public void SprayAmountsOfZeroWrittenWithDecimalsFailTheirRules()
+    {
+        static List<string> Errors(OpsRecordModel record)
+        {
+            var results = new List<ValidationResult>();
+            Validator.TryValidateObject(record, new ValidationContext(record), results, validateAllProperties: true);
+            return results.Select(r => r.ErrorMessage).ToList();
+        }
+
+        var zero = Errors(new OpsRecordModel { ProductLitres = 0.00m, AreaTreated = 0.0m, TempAm = 0.00m, HumAm = 0.0m });
+        Assert.Contains("Product Litres must be greater than 0", zero);
+        Assert.Contains("Area treated must be greater than 0", zero);
+        Assert.Contains("Temperature must be above 0", zero);
+        Assert.Contains("Humidity must be above 0", zero);
+        var small = Errors(new OpsRecordModel { ProductLitres = 0.05m, AreaTreated = 2.50m, TempAm = 12.0m, HumAm = 40m });
+        Assert.DoesNotContain(small, e => e.EndsWith(" 0"));
     }
 
     [Fact]
