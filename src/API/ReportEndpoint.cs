@@ -28,8 +28,8 @@ namespace HelperLibrary.API
             var data = new
             {
                 model.Id,
-                @model.StartDate,
-                @model.EndDate,
+                model.StartDate,
+                model.EndDate,
             };
 
             // A non-success status becomes a plain Exception carrying only ReasonPhrase, so

@@ -25,7 +25,7 @@ namespace HelperLibrary.API.Interfaces
         /// <summary>
         /// Both the Id and the display name are passed for the client and for the worksite type.
         /// </summary>
-        Task<List<BlockReportModel>> GetSummaryByWorksiteType(int clientId, string clientName, int blockTypeId, string blockTypeModel);
+        Task<List<BlockReportModel>> GetSummaryByWorksiteType(int clientId, string clientName, int blockTypeId, string blockTypeName);
 
         /// <summary>
         /// Results are paged, with the paging set in the parameters.
