@@ -114,9 +114,7 @@ namespace HelperLibrary.API
         {
             // Lookup is a POST whose JSON body carries Id and Name, not a GET with the id in the
             // path.
-            var temp = new BlockTypeModel { Id = Id, Name = "" };
-
-            var data = new { temp.Id, temp.Name };
+            var data = new { Id, Name = "" };
 
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/BlockType/GetBlockTypeById", data))
             {

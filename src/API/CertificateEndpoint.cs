@@ -92,10 +92,7 @@ public class CertificateEndpoint : ICertificateEndpoint
 
     public async Task<CertificateModel> GetCertificateById(int Id)
     {
-        // Only Id is read from this object, so the body is {"Id": n}.
-        var temp = new CertificateModel { Id = Id };
-
-        var data = new { temp.Id };
+        var data = new { Id };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync($"/api/Certificate/GetById", data))
         {

@@ -86,10 +86,7 @@ namespace HelperLibrary.API
 
         public async Task<CertificateTypeModel> GetCertificateTypeById(int Id)
         {
-            // Only Id is read from this temporary object, so the body is {"Id": n}.
-            var temp = new CertificateModel { Id = Id };
-
-            var data = new { temp.Id };
+            var data = new { Id };
 
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/CertificateType/GetById", data))
             {

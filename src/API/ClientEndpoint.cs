@@ -105,8 +105,7 @@ namespace HelperLibrary.API
         public async Task<ClientModel> GetClientNameById(int Id){
             // An empty ClientName is sent alongside the Id because the request body carries both
             // keys.
-            ClientModel temp = new() { Id = Id, ClientName = ""};
-            var data = new {temp.Id, temp.ClientName};
+            var data = new {Id, ClientName = ""};
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Client/GetById", data))
             {
                 if (response.IsSuccessStatusCode)

@@ -93,9 +93,7 @@ namespace HelperLibrary.API
 
         public async Task<HerbicideModel> GetHerbicideById(int Id)
         {
-            // A temporary model is built only to take its Id for the request body.
-            HerbicideModel temp = new HerbicideModel(){Id = Id};
-            var data = new { temp.Id };
+            var data = new { Id };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Herbicide/GetById", data))
             {
                 if (response.IsSuccessStatusCode)
@@ -175,8 +173,7 @@ namespace HelperLibrary.API
 
         public async Task<ProductModel> GetProductById(int Id)
         {
-            ProductModel temp = new ProductModel(){Id = Id};
-            var data = new { temp.Id };
+            var data = new { Id };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Herbicide/GetProductById", data))
             {
                 if (response.IsSuccessStatusCode)

@@ -92,9 +92,7 @@ namespace HelperLibrary.API
 
         public async Task<ItemModel> GetItemById(int Id)
         {
-            // Only Id is read from this model; it becomes the sole key of the request body.
-            ItemModel temp = new ItemModel(){Id = Id};
-            var data = new { temp.Id };
+            var data = new { Id };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Item/GetById", data))
             {
                 if (response.IsSuccessStatusCode)

@@ -112,8 +112,7 @@ namespace HelperLibrary.API
         {
             // The id is posted in a JSON body rather than in the route, so the lookup uses POST
             // even though it only reads.
-            var temp = new ItemTypeModel() { Id = Id };
-            var data = new { temp.Id };
+            var data = new { Id };
 
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/ItemType/GetById", data))
             {

@@ -82,10 +82,8 @@ namespace HelperLibrary.API
 
         public async Task<MethodModel> GetMethodById(int Id)
         {
-            // The id is wrapped so the JSON body carries an "Id" key, which the POST lookup binds
-            // to.
-            var temp = new MethodModel() { Id = Id };
-            var data = new { temp.Id };
+            // The JSON body carries an "Id" key, which the POST lookup binds to.
+            var data = new { Id };
 
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Method/GetById", data))
             {

@@ -44,10 +44,7 @@ public class OpsRecordEndpoint : IOpsRecordEndpoint
     {
         // used for getting the list of OpsRecords to display for a particular timesheet, 
         //ie. all the OpsRecords where OpsRecord.UserId == Timesheet.UserId && OpsRecord.Date == Timesheet.Date
-        TimesheetModel model = new TimesheetModel { Id = Id };
-        // Only Id goes over the wire; the TimesheetModel above is built just to carry that one
-        // value.
-        var data = new { Id = model.Id };
+        var data = new { Id = Id };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/OpsRecord/GetOpsRecordListById", data))
         {
@@ -80,8 +77,7 @@ public class OpsRecordEndpoint : IOpsRecordEndpoint
     public async Task<List<OpsRecordModel>> GetOpsRecordListByUser(string userId)
     {
         // used for getting the list of OpsRecords to display for a particular user (for displaying their spray logbook)
-        UserModel model = new UserModel { Id = userId };
-        var data = new { Id = model.Id };
+        var data = new { Id = userId };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/OpsRecord/GetOpsRecordListByUser", data))
         {
@@ -250,14 +246,12 @@ public class OpsRecordEndpoint : IOpsRecordEndpoint
     }
 
     /// <summary>
-    /// The id is wrapped in a HerbicideModel only to carry the number; what goes out is just { Id
-    /// }.
+    /// What goes out is just { Id }.
     /// </summary>
     public async Task<OpsRecordModel> GetOpsRecordById(int Id)
     {
         // used for displaying the Ops record for a single application, pulled from the spray logbook page.
-        HerbicideModel model = new HerbicideModel { Id = Id };
-        var data = new { Id = model.Id };
+        var data = new { Id = Id };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/OpsRecord/GetById", data))
         {
@@ -566,8 +560,7 @@ public class OpsRecordEndpoint : IOpsRecordEndpoint
     /// </summary>
     public async Task<HerbicideSignoutModel> GetSignoutById(int Id)
     {
-        HerbicideSignoutModel model = new HerbicideSignoutModel { Id = Id };
-        var data = new { Id = model.Id };
+        var data = new { Id = Id };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/OpsRecord/GetSignoutById", data))
         {

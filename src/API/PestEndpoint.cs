@@ -84,13 +84,11 @@ public class PestEndpoint : IPestEndpoint
     }
 
     /// <summary>
-    /// The PestModel exists only to hold the Id; the request body is just { Id }. A null result
-    /// means the response had no content object.
+    /// The request body is just { Id }. A null result means the response had no content object.
     /// </summary>
     public async Task<PestModel> GetPestById(int Id)
     {
-        PestModel model = new PestModel { Id = Id };
-        var data = new { Id = model.Id };
+        var data = new { Id };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Pest/GetById", data))
         {

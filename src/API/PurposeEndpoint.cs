@@ -84,13 +84,11 @@ public class PurposeEndpoint : IPurposeEndpoint
     }
 
     /// <summary>
-    /// Builds a model only to take its Id, so the body is just { Id }. Null is returned only when
-    /// the response has no content object.
+    /// The body is just { Id }. Null is returned only when the response has no content object.
     /// </summary>
     public async Task<PurposeModel> GetPurposeById(int Id)
     {
-        PurposeModel model = new PurposeModel { Id = Id };
-        var data = new { Id = model.Id };
+        var data = new { Id };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Purpose/GetById", data))
         {

@@ -522,16 +522,10 @@ namespace HelperLibrary.API
         {
             // EmailAddress is always sent as a fixed value, so the server receives both fields the
             // user body carries while the lookup is driven by Id.
-            UserModel temp = new UserModel
-            {
-                Id = Id,
-                EmailAddress = ""
-            };
-
             var data = new
             {
-                temp.Id,
-                temp.EmailAddress
+                Id,
+                EmailAddress = ""
             };
 
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("api/Timesheet/Admin/GetUserById", data))

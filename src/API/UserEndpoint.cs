@@ -113,11 +113,10 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<UserModel> GetUserById(string Id)
         {
-            UserModel temp = new UserModel { Id = Id, EmailAddress = "" };
             var data = new
             {
-                temp.Id,
-                temp.EmailAddress
+                Id,
+                EmailAddress = ""
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("api/User/Admin/GetUserById", data))
             {
@@ -143,11 +142,10 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<UserModel> GetById(string Id)
         {
-            UserModel temp = new UserModel { Id = Id, EmailAddress = "" };
             var data = new
             {
-                temp.Id,
-                temp.EmailAddress
+                Id,
+                EmailAddress = ""
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/User/GetById", data))
             {

@@ -107,14 +107,13 @@ namespace HelperLibrary.API
             }
         }
         /// <summary>
-        /// A model is built only to send {"Id": n}; its other properties are unused.
+        /// The body is just {"Id": n}.
         /// </summary>
         public async Task<VehicleModel> GetVehicleById(int Id)
         {
-            var model = new VehicleModel { Id = Id };
             var data = new
             {
-                model.Id
+                Id
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Vehicle/GetById", data))
             {
@@ -140,10 +139,9 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<VehicleModel> GetVehicleByUserId(string userId)
         {
-            var model = new VehicleModel { User = userId };
             var data = new
             {
-                model.User
+                User = userId
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Vehicle/GetByUserId", data))
             {

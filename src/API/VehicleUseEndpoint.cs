@@ -82,14 +82,13 @@ namespace HelperLibrary.API
             }
         }
         /// <summary>
-        /// Builds a model only to send {"Id": n}.
+        /// The body is just {"Id": n}.
         /// </summary>
         public async Task<VehicleUseModel> GetVehicleUseById(int Id)
         {
-            VehicleUseModel model = new VehicleUseModel { Id = Id };
             var data = new
             {
-                model.Id
+                Id
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/VehicleUse/GetById", data))
             {

@@ -120,13 +120,9 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<WorkItemModel> GetWorkItemById(int Id)
         {
-            WorkItemModel temp = new()
-            {
-                Id = Id
-            };
             var data = new
             {
-                Id = temp.Id
+                Id
             };
 
             using HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/WorkItem/GetById", data);

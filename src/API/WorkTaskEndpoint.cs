@@ -106,15 +106,10 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<WorkTaskModel> GetWorkTaskByID(int Id)
         {
-            WorkTaskModel temp = new()
-            {
-                Id = Id,
-                TaskName = ""
-            };
             var data = new
             {
-                Id = temp.Id,
-                TaskName = temp.TaskName
+                Id,
+                TaskName = ""
             };
 
             using HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/WorkTasks/GetById", data);
