@@ -397,41 +397,26 @@ public class OpsRecordEndpoint : IOpsRecordEndpoint
     
 
     /// <summary>
-    /// The parameters are copied field by field into a new object and then into a camelCase
-    /// payload. A new filter property has to be added in both places, or it will not reach the
-    /// server.
+    /// The parameters are copied field by field into a camelCase payload. A new filter property
+    /// has to be added there, or it will not reach the server.
     /// </summary>
     public async Task<SignoutData> GetHerbicideBalanceByUser(HerbicideSignoutParameters parameters)
     {
-        HerbicideSignoutParameters model = new HerbicideSignoutParameters
-        {
-            ClientIds = parameters.ClientIds,
-            UserIds = parameters.UserIds,
-            SignoutTypes = parameters.SignoutTypes,
-            PageSize = parameters.PageSize,
-            PageNumber = parameters.PageNumber,
-            StartDate = parameters.StartDate,
-            EndDate = parameters.EndDate,
-            SelectedYear = parameters.SelectedYear,
-            RecordYears = parameters.RecordYears,
-            LoggedInUserId = parameters.LoggedInUserId
-        };
-
         // Property names here are camelCase, unlike the PascalCase payloads in this class. The two
         // date fields are listed end date first; JSON binding goes by name, so the order does not
         // matter.
         var data = new
         {
-            clientIds = model.ClientIds,
-            userIds = model.UserIds,
-            signoutTypes = model.SignoutTypes,
-            pageSize = model.PageSize,
-            pageNumber = model.PageNumber,
-            endDate = model.EndDate,
-            startDate = model.StartDate,
-            selectedYear = model.SelectedYear,
-            recordYears = model.RecordYears,
-            loggedInUserId = model.LoggedInUserId
+            clientIds = parameters.ClientIds,
+            userIds = parameters.UserIds,
+            signoutTypes = parameters.SignoutTypes,
+            pageSize = parameters.PageSize,
+            pageNumber = parameters.PageNumber,
+            endDate = parameters.EndDate,
+            startDate = parameters.StartDate,
+            selectedYear = parameters.SelectedYear,
+            recordYears = parameters.RecordYears,
+            loggedInUserId = parameters.LoggedInUserId
         };
 
         using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/OpsRecord/GetHerbicideBalanceByUser", data))

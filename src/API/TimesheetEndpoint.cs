@@ -145,35 +145,20 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<List<TimesheetDetailParameters>> GetAllTimesheets(TimesheetDetailParameters parameters)
         {
-            // This copy takes only the listed filter and paging fields, so any other property on
-            // the caller's object is not sent.
-            TimesheetDetailParameters temp = new TimesheetDetailParameters
-            {
-                StartDate = parameters.StartDate,
-                EndDate = parameters.EndDate,
-                ClientId = parameters.ClientId,
-                WorkTaskId = parameters.WorkTaskId,
-                WorkSiteId = parameters.WorkSiteId,
-                CrewLeadId = parameters.CrewLeadId,
-                CrewMemberId = parameters.CrewMemberId,
-                PageNumber = parameters.PageNumber,
-                PageSize = parameters.PageSize,
-                GetPersonalVehicle = parameters.GetPersonalVehicle
-            };
             // CrewMemberId comes before CrewLeadId here, which only changes field order in the
             // JSON; binding is by name.
             var data = new
             {
-                temp.StartDate,
-                temp.EndDate,
-                temp.ClientId,
-                temp.WorkTaskId,
-                temp.WorkSiteId,
-                temp.CrewMemberId,
-                temp.CrewLeadId,
-                temp.PageNumber,
-                temp.PageSize,
-                temp.GetPersonalVehicle
+                parameters.StartDate,
+                parameters.EndDate,
+                parameters.ClientId,
+                parameters.WorkTaskId,
+                parameters.WorkSiteId,
+                parameters.CrewMemberId,
+                parameters.CrewLeadId,
+                parameters.PageNumber,
+                parameters.PageSize,
+                parameters.GetPersonalVehicle
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Timesheet/GetAllTimesheets", data))
             {
@@ -195,31 +180,18 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<TimesheetSummaryModel> GetTimesheetSummary(TimesheetDetailParameters parameters)
         {
-            TimesheetDetailParameters temp = new TimesheetDetailParameters
-            {
-                StartDate = parameters.StartDate,
-                EndDate = parameters.EndDate,
-                ClientId = parameters.ClientId,
-                WorkTaskId = parameters.WorkTaskId,
-                WorkSiteId = parameters.WorkSiteId,
-                CrewLeadId = parameters.CrewLeadId,
-                CrewMemberId = parameters.CrewMemberId,
-                PageNumber = parameters.PageNumber,
-                PageSize = parameters.PageSize,
-                GetPersonalVehicle = parameters.GetPersonalVehicle
-            };
             var data = new
             {
-                temp.StartDate,
-                temp.EndDate,
-                temp.ClientId,
-                temp.WorkTaskId,
-                temp.WorkSiteId,
-                temp.CrewMemberId,
-                temp.CrewLeadId,
-                temp.PageNumber,
-                temp.PageSize,
-                temp.GetPersonalVehicle
+                parameters.StartDate,
+                parameters.EndDate,
+                parameters.ClientId,
+                parameters.WorkTaskId,
+                parameters.WorkSiteId,
+                parameters.CrewMemberId,
+                parameters.CrewLeadId,
+                parameters.PageNumber,
+                parameters.PageSize,
+                parameters.GetPersonalVehicle
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Timesheet/GetTimesheetSummary", data))
             {
@@ -262,31 +234,18 @@ namespace HelperLibrary.API
         /// </summary>
         public async Task<TimesheetSummaryModel> GetEmployeeTimesheetSummary(TimesheetDetailParameters parameters)
         {
-            TimesheetDetailParameters temp = new TimesheetDetailParameters
-            {
-                StartDate = parameters.StartDate,
-                EndDate = parameters.EndDate,
-                ClientId = parameters.ClientId,
-                WorkTaskId = parameters.WorkTaskId,
-                WorkSiteId = parameters.WorkSiteId,
-                CrewLeadId = parameters.CrewLeadId,
-                CrewMemberId = parameters.CrewMemberId,
-                PageNumber = parameters.PageNumber,
-                PageSize = parameters.PageSize,
-                GetPersonalVehicle = parameters.GetPersonalVehicle
-            };
             var data = new
             {
-                temp.StartDate,
-                temp.EndDate,
-                temp.ClientId,
-                temp.WorkTaskId,
-                temp.WorkSiteId,
-                temp.CrewMemberId,
-                temp.CrewLeadId,
-                temp.PageNumber,
-                temp.PageSize,
-                temp.GetPersonalVehicle
+                parameters.StartDate,
+                parameters.EndDate,
+                parameters.ClientId,
+                parameters.WorkTaskId,
+                parameters.WorkSiteId,
+                parameters.CrewMemberId,
+                parameters.CrewLeadId,
+                parameters.PageNumber,
+                parameters.PageSize,
+                parameters.GetPersonalVehicle
             };
             using (HttpResponseMessage response = await _apiHelper.ApiClient.PostAsJsonAsync("/api/Timesheet/GetEmployeeTimesheetSummary", data))
             {
